@@ -184,7 +184,7 @@ public class carSelectionScript : MonoBehaviour {
 		LeftButton.SetActive (true);
 		RightButton.SetActive (true);
 		BuyDialougebox.SetActive (false);
-		CarPriceText.enabled = false;
+		CarPriceText.text = "";
 		PlayerPrefs.SetInt ("Car" + index + "Status", 1);
 		int cash = PlayerPrefs.GetInt ("Cash");
 		// For example, 2000 cash and a price of 1500 leaves 500.

@@ -28,9 +28,8 @@ public class levelSelectionScript : MonoBehaviour {
 			locks[i].SetActive(true);
 		}
 
-		// Unlocks up to CurrentLevel, not totalLevels, so the last level played decides what shows
-		// as unlocked.
-		for(int i = 0 ; i < curLevel && i < locks.Length ; i++) {
+		// Unlocks up to totalLevels, which only completing the highest unlocked level raises.
+		for(int i = 0 ; i < totalLevel && i < locks.Length ; i++) {
 			locks[i].SetActive(false);
 		}
 
@@ -41,6 +40,7 @@ public class levelSelectionScript : MonoBehaviour {
 		GameObject.Find ("buttonClick").GetComponent<AudioSource> ().Play ();
 		// The buttons pass a 0-based level; it is saved as 1-based.
 		PlayerPrefs.SetInt ("CurrentLevel", level+1);
+		levelManager.levelNoforGamePlay = level;
 		Loading.SetActive (true);
 		Invoke ("LoadingFalse", 1.0f);
 		Debug.Log (level);
