@@ -66,10 +66,11 @@ public static class Host
         return g;
     }
 
-    // A button: the public method on the active behaviour that has it.
+    // A button: the public method on the active behaviour that has it; where several have it,
+    // the last in scene order, as the screen drawn on top.
     static void Click(string method, object[] args)
     {
-        foreach (var b in Engine.Behaviours())
+        foreach (var b in Engine.Behaviours().Reverse())
         {
             var m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public);
             if (m != null && m.GetParameters().Length == args.Length)

@@ -42,6 +42,9 @@ public static class Scenes
     static void BuildStart()
     {
         Common();
+        // The cars stand in the world, shown from the scene's start.
+        var holder = Obj("CarHolder");
+        for (int i = 0; i < CarPrices.Length; i++) Obj("Car" + i, holder);
         var menu = Obj("Menu");
         var main = Obj("MainMenuScene", menu);
         var cars = Obj("CarSelectionScene", menu, false);
@@ -54,8 +57,6 @@ public static class Scenes
         m.exitDialouge = Obj("exitDialouge", main);
         (m.Loading, m.MainMenuScene, m.CarSelectionScene, m.LevelSelectionScene) = (loading, main, cars, levels);
 
-        var holder = Obj("CarHolder", cars);
-        for (int i = 0; i < CarPrices.Length; i++) Obj("Car" + i, holder);
         var c = holder.AddComponent<carSelectionScript>();
         c.CarPrices = CarPrices;
         c.LeftButton = Obj("LeftButton", cars);

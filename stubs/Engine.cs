@@ -23,8 +23,9 @@ namespace UnityEngine
 
         public static void AddScene(string name, Action build)
         {
-            scenes.RemoveAll(s => s.Key == name);
-            scenes.Add(new KeyValuePair<string, Action>(name, build));
+            int index = scenes.FindIndex(s => s.Key == name);
+            if (index < 0) scenes.Add(new KeyValuePair<string, Action>(name, build));
+            else scenes[index] = new KeyValuePair<string, Action>(name, build);
         }
 
         public static void Load(string name)
