@@ -130,11 +130,11 @@ public class GamePlayTests : GameTest
     [Fact]
     public void NextPlaysTheNextLevelAndLeavesAfterTheLast()
     {
-        PlayLevel(4);
+        PlayLevel(9);
         Do("click NextButtonClicked");
-        Assert.Equal(5, PlayerPrefs.GetInt("CurrentLevel"));
+        Assert.Equal(10, PlayerPrefs.GetInt("CurrentLevel"));
         Assert.Equal(1, Application.loadedLevel);
-        Assert.Equal("Level 5", TextOf("LevelText"));
+        Assert.Equal("Level 10", TextOf("LevelText"));
         PlayLevel(10);
         Do("click NextButtonClicked");
         Assert.Equal(0, Application.loadedLevel);
