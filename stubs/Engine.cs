@@ -65,7 +65,6 @@ namespace UnityEngine
         // A frame: FixedUpdate while time runs, Update, then scaled time moves on and due Invokes run.
         public static void Frame(float seconds, KeyCode key = KeyCode.None)
         {
-            Settle();
             keyDown = key;
             if (Time.timeScale > 0)
                 foreach (var b in Behaviours()) Send(b, "FixedUpdate");
