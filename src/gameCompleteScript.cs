@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Completes the level when an object tagged "Player" enters; a second entry calls CompleteImage
-/// again.
+/// Completes the level when an object tagged "Player" enters; CompleteImage ignores a second
+/// entry.
 /// </summary>
 public class gameCompleteScript : MonoBehaviour {
 

@@ -199,10 +199,10 @@ public class gamePlayScript : MonoBehaviour {
 	void Update ()
 	{
 		currentTime -= Time.deltaTime;
-		TimeText.text = ToMinuteSeconds (currentTime);
-		// isGameFail makes the timeout fire only once; a completed level keeps counting down, but
-		// timeScale 0 then holds it.
-		if(!isGameFail)
+		TimeText.text = ToMinuteSeconds (Mathf.Max (currentTime, 0.0f));
+		// isGameFail makes the timeout fire only once, and never once the level is complete; a
+		// completed level keeps counting down, but timeScale 0 then holds it.
+		if(!isGameFail && !isGameComplete)
 		{
 			if (currentTime <= 0.0f) 
 			{
@@ -323,10 +323,13 @@ public class gamePlayScript : MonoBehaviour {
 
 	/// <summary>
 	/// Unlocks the next level only when the current one is the highest unlocked; replaying an older
-	/// level unlocks nothing.
+	/// level unlocks nothing. Runs once, and not after the level has failed.
 	/// </summary>
 	public void CompleteImage()
 	{
+		if (isGameComplete || isGameFail)
+			return;
+		isGameComplete = true;
 		HideGameButtons ();
 		CompImg.SetActive (true);
 		int totalLevel = PlayerPrefs.GetInt ("totalLevels", 1);

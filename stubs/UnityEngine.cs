@@ -148,6 +148,11 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
     }
 
+    public static class Mathf
+    {
+        public static float Max(float a, float b) => Math.Max(a, b);
+    }
+
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);

@@ -43,6 +43,8 @@ public class GamePlayTests : GameTest
         Do("wait 5.2");
         Assert.True(Shown("FailImg"));
         Assert.False(Shown("PauseButton"));
+        Do("touch Bike1 Finish");
+        Assert.False(Shown("CompImg"));
         Do("wait 1.8");
         Assert.True(Shown("GameFailDialouge"));
         Assert.Equal(0, Time.timeScale);
@@ -102,7 +104,7 @@ public class GamePlayTests : GameTest
     {
         PlayerPrefs.SetInt("Cash", 200);
         PlayLevel(1);
-        Do("touch Bike1 Finish");
+        Do("wait 79", "touch Bike1 Finish");
         Assert.True(Shown("CompImg"));
         Assert.False(Shown("PauseButton"));
         Assert.Equal(2, PlayerPrefs.GetInt("totalLevels"));
@@ -114,6 +116,7 @@ public class GamePlayTests : GameTest
         Assert.Equal(1, Printed("AdMob: interstitial shown"));
         Assert.Equal(1200, Cash);
         Assert.Equal(0, Time.timeScale);
+        Assert.Equal(0, Printed("Fail"));
     }
 
     [Fact]
