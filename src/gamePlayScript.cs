@@ -39,7 +39,7 @@ public class gamePlayScript : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		GameObject StandardEnv =  Instantiate (Resources.Load ("BeachEnv", typeof(GameObject))) as GameObject;
+		Instantiate (Resources.Load ("BeachEnv", typeof(GameObject)));
 		// Only levels 1 to 10 are handled; any other saved value leaves no level active and keeps
 		// the inspector LevelTime.
 		int currentL = PlayerPrefs.GetInt ("CurrentLevel", 1);

@@ -21,7 +21,6 @@ public class levelSelectionScript : MonoBehaviour {
 		Time.timeScale = 1;
 
 		int totalLevel = PlayerPrefs.GetInt ("totalLevels", 1);
-		int curLevel = PlayerPrefs.GetInt ("CurrentLevel", 1);
 
 		// Assumes there are at least 10 locks; fewer throws.
 		for(int i = 0; i < 10; i++) {

@@ -20,7 +20,7 @@ public class mainMenuScript : MonoBehaviour {
 	void Awake(){
         // Spawns a fresh copy of the BeachEnv prefab from a Resources folder each time this menu
         // object wakes.
-        GameObject uu = Instantiate(Resources.Load("BeachEnv", typeof(GameObject))) as GameObject;
+        Instantiate(Resources.Load("BeachEnv", typeof(GameObject)));
 
         // All roots are hidden first, so the main menu is the only screen active after Awake.
         allScenesHide();
